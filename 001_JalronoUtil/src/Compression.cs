@@ -85,8 +85,8 @@ namespace Jalrono.Util {
 
             // 'theParameter' is the directory containing the files to compress
             // 'inputFileFilter' is set to something like "*.txt" or "*.lvproj"
-            string theParameter = Path.GetDirectoryName(inputFileSpecifier);
-            string inputFileFilter = Path.GetFileName(inputFileSpecifier);
+            string theParameter = System.IO.Path.GetDirectoryName(inputFileSpecifier);
+            string inputFileFilter = System.IO.Path.GetFileName(inputFileSpecifier);
 
             // If using a file specifier, read all of the files (in the current directory)
             // that match the specifier. If the string passed in is just a file (with no 
@@ -123,7 +123,7 @@ namespace Jalrono.Util {
 
 		            foreach (var fileName in files) {
 			            // Create a new ZipEntry (file) and add it to the output file.
-			            var entry = new ZipEntry(Path.GetFileName(fileName));
+			            var entry = new ZipEntry(System.IO.Path.GetFileName(fileName));
 			            using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
 				            // Size is set before PutNextEntry so the entry header carries it. The
 				            // timestamp is the time of zipping, not the file's own date.
@@ -162,7 +162,7 @@ namespace Jalrono.Util {
                     // Folder structure is flattened to the last path segment, so a later entry
                     // with the same name overwrites an earlier one. An existing output folder is
                     // reused.
-                    using (var streamWriter = File.Create(Path.Combine(outputPath, Path.GetFileName(theEntry.Name)))) {
+                    using (var streamWriter = File.Create(System.IO.Path.Combine(outputPath, System.IO.Path.GetFileName(theEntry.Name)))) {
                         byte[] data = new byte[0x1000];
                         int size = s.Read(data, 0, data.Length);
                         while (0 < size) {

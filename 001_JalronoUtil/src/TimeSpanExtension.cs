@@ -62,7 +62,7 @@ namespace Jalrono.Util
 			var sections = new List<string>();
 
 			// A year is taken as 365 days with no leap days: 800 days gives "2 years, 70 days".
-			int tot = (int)Math.Floor(ts.Days / 365.0);
+			int tot = (int)System.Math.Floor(ts.Days / 365.0);
 
 			if (tot > 0)
 			{

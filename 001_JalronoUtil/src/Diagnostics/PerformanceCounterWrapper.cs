@@ -57,7 +57,7 @@ namespace Jalrono.Util.Diagnostics
             IncrementAverageTimePerOperation(
                 countername, 
                 opsCompleted, 
-                Math.Abs(endTimeTicks - startTimeTicks));
+                System.Math.Abs(endTimeTicks - startTimeTicks));
         }
         
         /// <summary>

@@ -39,7 +39,7 @@ namespace Jalrono.Util.Security
             ticket.Append(dt.Ticks.ToString()); // ends with delimiter AND a number!
             ticket.Append(Delimiter);
             string signature = Encryption.Encryption.MD5Signature(ticket + m_SECRET);
-            signature = signature.Substring(0, Math.Min(MaxSigLength, signature.Length));
+            signature = signature.Substring(0, System.Math.Min(MaxSigLength, signature.Length));
             return ticket + signature;
         }
 
@@ -71,7 +71,7 @@ namespace Jalrono.Util.Security
             string ticket = string.Join(Delimiter, pieces, 0, pieces.Length - 1) + Delimiter;            
 
             string computed = Encryption.Encryption.MD5Signature(ticket + m_SECRET);            
-            computed = computed.Substring(0, Math.Min(MaxSigLength, computed.Length));
+            computed = computed.Substring(0, System.Math.Min(MaxSigLength, computed.Length));
             bool b = computed == givenSignature;
 
             return b;

@@ -80,7 +80,7 @@ namespace Jalrono.Util.VersionCheck
             //get the manifest off the Internet, find the version, and tell the user if they need to update
             WebClient web = new WebClient();
 
-            string path = Path.GetRandomFileName();
+            string path = System.IO.Path.GetRandomFileName();
 
             try
             {
