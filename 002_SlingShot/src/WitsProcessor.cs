@@ -96,11 +96,12 @@ namespace SlingShot
 	        if (NewNS != 0)
 		        NewAz = System.Math.Atan(NewEW/NewNS);
 
-	        // Shifts the atan result by quadrant so that a positive NS with negative EW gives a
-	        // value below 2π and a negative NS gives a value near π.
+	        // Shifts the atan result by quadrant: a positive NS with EW of zero or more keeps it,
+	        // so due north gives 0, a positive NS with negative EW gives a value below 2π and a
+	        // negative NS gives a value near π.
 	        if (NewNS == 0)
 		        NewAz = 0;
-        	else if (NewNS > 0 && NewEW > 0)
+        	else if (NewNS > 0 && NewEW >= 0)
 		        NewAz = System.Math.Atan(NewEW/NewNS);
 	        else if (NewNS > 0 && NewEW < 0)
 		        NewAz = 2*System.Math.PI + System.Math.Atan(NewEW/NewNS);
