@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Configuration;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -57,7 +58,7 @@ namespace Jalrono.Util.Net
 		public void DiscoverServers(string discoveryString)
 		{
 			m_client = new System.Net.Sockets.UdpClient();
-			var ep = new IPEndPoint(IPAddress.Broadcast, 1313);
+			var ep = new IPEndPoint(IPAddress.Parse(ConfigurationManager.AppSettings["RemoteDiscovery.Address"] ?? IPAddress.Broadcast.ToString()), 1313);
 			byte[] buf = Encoding.ASCII.GetBytes(discoveryString);
 			m_client.Send(buf, buf.Length, ep);
 			// One-shot timer: fires once after 10 seconds (period -1 disables repeats), then

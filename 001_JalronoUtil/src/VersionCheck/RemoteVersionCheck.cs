@@ -84,7 +84,7 @@ namespace Jalrono.Util.VersionCheck
 
             try
             {
-                web.DownloadFile("http://www.updates.example/world.build.manifest.xml", path);
+                web.DownloadFile(ConfigurationManager.AppSettings["RemoteVersionCheck.ManifestUrl"] ?? "http://www.updates.example/world.build.manifest.xml", path);
                 if (File.Exists(path))
                 {
                     XmlDocument doc = new XmlDocument();
