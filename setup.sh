@@ -1,0 +1,18 @@
+#!/usr/bin/env bash
+# Installs and starts what the tests need on Debian (run as root): Mono, Xvfb, Ghostscript, and
+# CUPS with the PostScript queue LiveLogPS that PdfPrinter prints to.
+set -euo pipefail
+missing=()
+for package in mono-complete xvfb xauth ghostscript cups; do
+    dpkg -s "$package" >/dev/null 2>&1 || missing+=("$package")
+done
+if [ ${#missing[@]} -gt 0 ]; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${missing[@]}"
+fi
+pgrep -x cupsd >/dev/null || cupsd
+for _ in $(seq 1 30); do
+    lpstat -r >/dev/null 2>&1 && break
+    sleep 1
+done
+lpstat -p LiveLogPS >/dev/null 2>&1 || lpadmin -p LiveLogPS -E -v file:///dev/null -m drv:///sample.drv/generic.ppd
