@@ -14,7 +14,7 @@ using Compression = Jalrono.Util.Compression;
 public class FileTests : IDisposable
 {
     private readonly string _dir = Path.Combine(Path.GetTempPath(), "jalrono-" + Guid.NewGuid().ToString("N"));
-    private static readonly string Stubs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs");
+    private static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));
 
     public FileTests()
     {
