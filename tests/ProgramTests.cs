@@ -19,9 +19,12 @@ public class ProgramTests
 
         using (Process process = Process.Start(info))
         {
-            string output = process.StandardOutput.ReadToEnd();
-            Assert.True(process.WaitForExit(30000));
-            return Tuple.Create(process.ExitCode, output);
+            // A program held by a dialog is stopped and fails the test.
+            bool exited = process.WaitForExit(30000);
+            if (!exited)
+                process.Kill();
+            Assert.True(exited, program + " did not exit");
+            return Tuple.Create(process.ExitCode, process.StandardOutput.ReadToEnd());
         }
     }
 
