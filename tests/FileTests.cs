@@ -34,6 +34,15 @@ public class FileTests : IDisposable
         return file;
     }
 
+    /// <summary>
+    /// Records the LogViz stand-in's folder where an install of LogViz would.
+    /// </summary>
+    private static void RegisterLogViz()
+    {
+        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DigiDrill"))
+            key.SetValue("LogVizPath", Stubs);
+    }
+
     private static string WaitForFile(string file)
     {
         for (int i = 0; i < 100 && !File.Exists(file); i++)
@@ -111,16 +120,14 @@ public class FileTests : IDisposable
         Assert.Equal(_dir, JPath.GetApplicationPath(app));
         JPath.ApplicationPathChanged -= onChanged;
 
-        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DigiDrill"))
-            key.SetValue("LogVizPath", Stubs);
+        RegisterLogViz();
         Assert.Equal(Stubs, JPath.GetLogVizPath());
     }
 
     [Fact]
     public void CompanionProgramsStartWithTheirCommandLines()
     {
-        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DigiDrill"))
-            key.SetValue("LogVizPath", Stubs);
+        RegisterLogViz();
         string logVizArgs = Path.Combine(Stubs, "logviz.exe.args");
         // DataEditor is looked for in the program's own folder.
         File.Copy(Path.Combine(Stubs, "DataEditor.exe"), Path.Combine(JPath.WorkingDirectory, "DataEditor.exe"), true);

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using Jalrono.Util;
 using Jalrono.Util.Diagnostics;
-using Jalrono.Util.log4net;
 using Xunit;
 using Path = System.IO.Path;
 
