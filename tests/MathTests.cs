@@ -21,6 +21,11 @@ public class MathTests
         Assert.Equal(-3.15, (-3.141).RoundDown(2), 10);
         Assert.Equal(3.5, 3.45.RoundToStep(0.25));
         Assert.Equal(-0.5, (-0.375).RoundToStep(0.25));
+        Assert.Equal(4, 3.2.RoundToStep(1, eStepType.Before));
+        Assert.Equal(3, 3.0.RoundToStep(1, eStepType.Before));
+        Assert.Equal(3, 3.2.RoundToStep(1, eStepType.After));
+        Assert.Equal(3.35, 3.45.RoundToStep(0.25, eStepType.Centered, 6, 0.1));
+        Assert.Equal(11, 12.0.RoundToStep(5, eStepType.Centered, 6, 1));
         Assert.Equal(1.23, 1.23.RoundToStep(0));
         Assert.Null(((double?)null).RoundToStep(0.5));
     }

@@ -115,7 +115,7 @@ namespace Jalrono.Util.Math {
             // Centered example: 3.45 with step 0.25 gives 13.8, which rounds to 14, then 14 × 0.25
             // = 3.5. Exact halves go away from zero: 0.375 / 0.25 = 1.5 gives 2 and 0.5, while
             // -0.375 gives -0.5. The outer Round removes floating noise from the multiply.
-            return System.Math.Round(System.Math.Round((number - offset + acc)/step, MidpointRounding.AwayFromZero) * step + acc, precision);
+            return System.Math.Round(System.Math.Round((number - offset + acc)/step, MidpointRounding.AwayFromZero) * step + offset, precision);
         }
 
 
