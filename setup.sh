@@ -12,7 +12,7 @@ if [ ${#missing[@]} -gt 0 ]; then
 fi
 pgrep -x cupsd >/dev/null || cupsd
 for _ in $(seq 1 30); do
-    lpstat -r >/dev/null 2>&1 && break
+    LC_ALL=C lpstat -r 2>/dev/null | grep -qx "scheduler is running" && break
     sleep 1
 done
 lpstat -p LiveLogPS >/dev/null 2>&1 || lpadmin -p LiveLogPS -E -v file:///dev/null -m drv:///sample.drv/generic.ppd
