@@ -10,9 +10,11 @@ if [ ${#missing[@]} -gt 0 ]; then
     apt-get update -qq
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${missing[@]}"
 fi
-pgrep -x cupsd >/dev/null || cupsd
+# A killed cupsd can linger as a zombie that pgrep still finds, so ask the scheduler itself.
+running() { [ "$(LC_ALL=C lpstat -r 2>/dev/null)" = "scheduler is running" ]; }
+running || cupsd
 for _ in $(seq 1 30); do
-    LC_ALL=C lpstat -r 2>/dev/null | grep -qx "scheduler is running" && break
+    running && break
     sleep 1
 done
 lpstat -p LiveLogPS >/dev/null 2>&1 || lpadmin -p LiveLogPS -E -v file:///dev/null -m drv:///sample.drv/generic.ppd
