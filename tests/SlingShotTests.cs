@@ -48,6 +48,13 @@ public class SlingShotTests
         Assert.Equal(0, same.BuildRate);
 
         Assert.Equal(3, Next(tieIn, 100, 10, 0, true).DLS, 6);
+
+        // At 12 degrees the cosine of the dogleg between equal directions rounds to just above 1.
+        CRxSurveyData straight = Next(Next(tieIn, 100, 12, 45), 200, 12, 45);
+        Assert.Equal(0, straight.DLS);
+        Assert.Equal(197.0853, straight.TVD, 4);
+
+        Assert.Equal(2, Next(Next(tieIn, 100, 10, 359), 200, 10, 1).TurnRate, 6);
     }
 
     [Fact]

@@ -65,8 +65,9 @@ namespace SlingShot
 
 	        //Calculate MD, DL, new TVD, NS, and EW
 	        tpdl = MD2 - MD1;
-	        // Dogleg angle in radians between the two survey directions.
-	        dMax = System.Math.Acos(System.Math.Cos(Inc1) * System.Math.Cos(Inc2) + System.Math.Sin(Inc1) * System.Math.Sin(Inc2) * System.Math.Cos(Az2 - Az1));
+	        // Dogleg angle in radians between the two survey directions. Rounding can push the cosine
+	        // of two equal directions just above 1, where Acos gives NaN, so it is held at 1.
+	        dMax = System.Math.Acos(System.Math.Min(1.0, System.Math.Cos(Inc1) * System.Math.Cos(Inc2) + System.Math.Sin(Inc1) * System.Math.Sin(Inc2) * System.Math.Cos(Az2 - Az1)));
             
 	        // Dogleg severity is per 30 m in metric and per 100 ft otherwise. For example, 0.05
 	        // rad over 15 m gives 0.1 rad per 30 m, stored as about 5.73 degrees.
@@ -134,8 +135,10 @@ namespace SlingShot
                                 / tpdl
                                 : 0;
 
+            // The azimuth change is taken the short way round, in [-180, 180): 359 to 1 degrees
+            // turns 2 degrees, not -358.
             currSvy.TurnRate = tpdl != 0
-                                ? (currSvy.azm - prevSvy.azm)
+                                ? (UnsignedAngle(currSvy.azm - prevSvy.azm + 180) - 180)
                                 * (bUseMetric == true ? 30 : 100)
                                 / tpdl
                                 : 0;
