@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 public class ProgramTests
@@ -37,6 +38,39 @@ public class ProgramTests
         string folder = run.Item2.Substring(run.Item2.IndexOf("Went on: ") + 9).Trim();
         Assert.EndsWith(Path.Combine("DigiDrill", "Jalrono.Tests"), folder);
         Assert.True(Directory.Exists(folder));
+    }
+
+    /// <summary>
+    /// Runs the instance check, which is on without the test's settings, on a thread that then
+    /// ends, collects the garbage, and records whether the guard is still held.
+    /// </summary>
+    private static void CheckThenCollect()
+    {
+        var check = new Thread(() => Jalrono.Util.Common.CheckForRunningInstance("JalronoGuard"));
+        check.Start();
+        check.Join();
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        bool created;
+        new Semaphore(1, 1, "Global\\JalronoGuardSingleInstance", out created).Dispose();
+        AppDomain.CurrentDomain.SetData("created", created);
+    }
+
+    [Fact]
+    public void InstanceGuardOutlivesAGarbageCollection()
+    {
+        AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+        setup.ConfigurationFile = "none.config";
+        AppDomain domain = AppDomain.CreateDomain("guard", null, setup);
+        try
+        {
+            domain.DoCallBack(CheckThenCollect);
+            Assert.False((bool)domain.GetData("created"));
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
     }
 
     [Fact]

@@ -124,7 +124,7 @@ namespace Jalrono.Util {
                     String.Format("Global\\{0}SingleInstance", appName),
                     out ret);
 
-                GC.KeepAlive(s); // This prevents the garbage collector from releasing the 'Semaphore'
+                m_instanceSemaphore = s; // Held for the process's life so the garbage collector never releases the 'Semaphore'
 
                 if (!ret) {
                     MessageBox.Show(
@@ -176,6 +176,8 @@ namespace Jalrono.Util {
         }
 
         private static readonly Assembly EntryAssembly = null;
+
+        private static Semaphore m_instanceSemaphore;
 
         /// <summary>
         /// Under ASP.NET hosting GetEntryAssembly can be null, so this library's own assembly is
