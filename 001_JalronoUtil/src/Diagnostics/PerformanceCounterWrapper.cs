@@ -83,7 +83,6 @@ namespace Jalrono.Util.Diagnostics
         {
             AddCounter(countername, countername, PerformanceCounterType.RateOfCountsPerSecond64);
             IncrementBy(countername + Suffix(PerformanceCounterType.RateOfCountsPerSecond64), value);
-            Increment(countername + Suffix(PerformanceCounterType.RateOfCountsPerSecond64) + BaseSuffix());
         }
 
         /// <summary>
@@ -93,7 +92,6 @@ namespace Jalrono.Util.Diagnostics
         {
             AddCounter(countername, countername, PerformanceCounterType.NumberOfItems32);
             IncrementBy(countername + Suffix(PerformanceCounterType.NumberOfItems32), value);
-            Increment(countername + Suffix(PerformanceCounterType.NumberOfItems32) + BaseSuffix());
         }
 
         public static void SetNumberOfItems(string countername, long value)
