@@ -436,9 +436,11 @@ namespace Jalrono.Util
         /// <returns></returns>
         public static double DirectionalAngleBetween(Vector3D start, Vector3D end)
         {
-            // Because the normal is start × end, parallel vectors give a zero normal and an angle
-            // of 0.
+            // Because the normal is start × end, parallel vectors give a zero normal: the angle is
+            // then 0, or 180 when they point opposite ways.
             var normal = Vector3D.CrossProduct(start, end);
+            if (normal.Length == 0 && Vector3D.DotProduct(start, end) < 0)
+                return 180.0;
             var angle = DirectionalAngleBetween(new Point3D(), (Point3D) start, (Point3D) end, normal);
             return angle;
         }
