@@ -318,10 +318,14 @@ namespace Jalrono.Util
             try
             {
                 // Any failure, such as a missing logo file, is logged as a warning and null is
-                // returned.
+                // returned. The image reads its stream for as long as it lives, so it gets a copy
+                // in memory and the file is closed.
                 using (var o = new FileStream(defaultLogoPath, FileMode.Open, FileAccess.Read))
                 {
-                    defaultLogo = System.Drawing.Image.FromStream(o);
+                    var copy = new MemoryStream();
+                    o.CopyTo(copy);
+                    copy.Position = 0;
+                    defaultLogo = System.Drawing.Image.FromStream(copy);
                 }
             }
             catch (Exception ex)
