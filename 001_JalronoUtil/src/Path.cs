@@ -103,6 +103,7 @@ namespace Jalrono.Util
                 p.WaitForInputIdle();
 
                 mainWindowHandle = p.MainWindowHandle;
+                p.Dispose();
             }
             else
                 MessageBox.Show("The data editor was not found! Please re-install the application and try again.");
@@ -144,6 +145,7 @@ namespace Jalrono.Util
                 };
 
                 p.Start();
+                p.Dispose();
             }
             else if (File.Exists(System.IO.Path.Combine(path, "LogViz\\LogViz.exe")))
             {
@@ -159,6 +161,7 @@ namespace Jalrono.Util
                 };
 
                 p.Start();
+                p.Dispose();
             }
             else if (File.Exists(path + @"\compositionlauncher.exe"))
             {
@@ -174,6 +177,7 @@ namespace Jalrono.Util
                 };
 
                 p.Start();
+                p.Dispose();
             }
             else
                 MessageBox.Show("LogViz was not found! Please re-install the application and try again.");
