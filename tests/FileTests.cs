@@ -5,6 +5,7 @@ using System.Text;
 using System.Threading;
 using GsNotFoundException = Jalrono.Util.ImageConverter.GsNotFoundException;
 using ImageConverter = Jalrono.Util.ImageConverter.ImageConverter;
+using ICSharpCode.SharpZipLib.Zip;
 using Jalrono.Util.PDF;
 using Microsoft.Win32;
 using Xunit;
@@ -82,6 +83,30 @@ public class FileTests : IDisposable
 
         Compression.ZipFiles(new string[0], Path.Combine(_dir, "none.zip"), 9);
         Assert.False(File.Exists(Path.Combine(_dir, "none.zip")));
+
+        // A specifier with no folder takes the current one.
+        string current = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = _dir;
+        try
+        {
+            Compression.ZipFile("*.txt", "here.zip", 9);
+        }
+        finally
+        {
+            Environment.CurrentDirectory = current;
+        }
+        Compression.UnZipFile(Path.Combine(_dir, "here.zip"), Path.Combine(_dir, "here"));
+        Assert.Equal("first", File.ReadAllText(Path.Combine(_dir, "here", "a.txt")));
+
+        // Folder entries are passed over; their files land in the output folder.
+        using (var s = new ZipOutputStream(File.Create(Path.Combine(_dir, "folders.zip"))))
+        {
+            s.PutNextEntry(new ZipEntry("logs/"));
+            s.PutNextEntry(new ZipEntry("logs/d.txt"));
+            s.Write(new byte[] { (byte)'d' }, 0, 1);
+        }
+        Compression.UnZipFile(Path.Combine(_dir, "folders.zip"), Path.Combine(_dir, "folders"));
+        Assert.Equal("d", File.ReadAllText(Path.Combine(_dir, "folders", "d.txt")));
     }
 
     [Fact]

@@ -85,7 +85,12 @@ namespace Jalrono.Util {
 
             // 'theParameter' is the directory containing the files to compress
             // 'inputFileFilter' is set to something like "*.txt" or "*.lvproj"
+            // A specifier with no folder part, such as "*.txt", has an empty directory name and
+            // means the current directory.
             string theParameter = System.IO.Path.GetDirectoryName(inputFileSpecifier);
+            if (theParameter == string.Empty) {
+                theParameter = ".";
+            }
             string inputFileFilter = System.IO.Path.GetFileName(inputFileSpecifier);
 
             // If using a file specifier, read all of the files (in the current directory)
@@ -160,8 +165,11 @@ namespace Jalrono.Util {
 
                 while ((theEntry = s.GetNextEntry()) != null) {
                     // Folder structure is flattened to the last path segment, so a later entry
-                    // with the same name overwrites an earlier one. An existing output folder is
-                    // reused.
+                    // with the same name overwrites an earlier one and folder entries themselves
+                    // write nothing. An existing output folder is reused.
+                    if (theEntry.IsDirectory) {
+                        continue;
+                    }
                     using (var streamWriter = File.Create(System.IO.Path.Combine(outputPath, System.IO.Path.GetFileName(theEntry.Name)))) {
                         byte[] data = new byte[0x1000];
                         int size = s.Read(data, 0, data.Length);
