@@ -59,6 +59,12 @@ public class NetTests
         handler.ProcessBuffer(Encoding.UTF8.GetBytes("rt</b>\x02\0\0"), null);
 
         Assert.Equal(new[] { "<a/>", "<b>part</b>" }, commands);
+
+        // "é" is two bytes in UTF-8, here split between two buffers.
+        byte[] bytes = Encoding.UTF8.GetBytes("<c>é</c>\x02");
+        handler.ProcessBuffer(bytes.Take(4).ToArray(), null);
+        handler.ProcessBuffer(bytes.Skip(4).ToArray(), null);
+        Assert.Equal("<c>é</c>", commands[2]);
     }
 
     [Fact]

@@ -19,6 +19,10 @@ namespace Jalrono.Util.Net
 		#region Member Variables
 		private List<string> _bufferParts = new List<string>();
 		/// <summary>
+		/// Keeps the first bytes of a character that is split across two buffers.
+		/// </summary>
+		private readonly Decoder _decoder = Encoding.UTF8.GetDecoder();
+		/// <summary>
 		/// STX marks the end of each command.
 		/// </summary>
 		private char _delimiter = '\x02'; // ASCII STX
@@ -56,8 +60,9 @@ namespace Jalrono.Util.Net
             DateTime start = DateTime.Now;
             #region Remove any 'nil' characters from the string and deliver the rest
             // NUL characters are dropped, so zero padding in a fixed-size receive buffer never
-            // reaches a command. Each buffer is decoded on its own.
-            string str = Encoding.UTF8.GetString(buffer).Replace("\0", string.Empty);
+            // reaches a command. A character split across buffers is finished by the next one.
+            char[] chars = new char[_decoder.GetCharCount(buffer, 0, buffer.Length)];
+            string str = new string(chars, 0, _decoder.GetChars(buffer, 0, buffer.Length, chars, 0)).Replace("\0", string.Empty);
 			StringBuilder strb = new StringBuilder();
 
 			CRxErrorLogger.Debug("Data read from client was {0}", str);
