@@ -124,7 +124,7 @@ namespace Jalrono.Util.Net
 
             // Hold onto any leftovers
             BufferParts.Add(strb.ToString());
-            CRxErrorLogger.Debug("Finished processing data buffer in {0} ms.", (DateTime.Now - start).Milliseconds);
+            CRxErrorLogger.Debug("Finished processing data buffer in {0} ms.", (DateTime.Now - start).TotalMilliseconds);
 		}
 		#endregion
 	}
