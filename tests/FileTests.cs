@@ -208,7 +208,8 @@ public class FileTests : IDisposable
     public void PdfPrinterPrintsAPageToAPdf()
     {
         string pdf = Path.Combine(_dir, "page.pdf");
-        var printer = new PdfPrinter(pdf);
+        var printer = new PdfPrinter(Path.Combine(_dir, "draft.pdf"));
+        printer.FileName = pdf;
         printer.PrintDocument.PrintPage += (s, e) =>
             e.Graphics.DrawString("Survey report", new Font(FontFamily.GenericSansSerif, 12), Brushes.Black, 50, 50);
 
@@ -217,5 +218,9 @@ public class FileTests : IDisposable
 
         Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
         Assert.Throws<IOException>(() => printer.Save(false));
+
+        // Nothing was printed for this one, so Ghostscript fails.
+        IOException failed = Assert.Throws<IOException>(() => new PdfPrinter(Path.Combine(_dir, "none.pdf")).Save(false));
+        Assert.Contains("Ghostscript", failed.Message);
     }
 }

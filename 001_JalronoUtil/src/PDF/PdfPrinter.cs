@@ -57,12 +57,17 @@ namespace Jalrono.Util.PDF
         }
 
         /// <summary>
-        /// Full path of the ouput filename, which will be in PDF format.
+        /// Full path of the ouput filename, which will be in PDF format. The PostScript file that
+        /// printing writes, and Save converts, sits beside it.
         /// </summary>
         public string FileName
         {
             get { return _fileName; }
-            set { _fileName = value; }
+            set
+            {
+                _fileName = value;
+                _printDocument.PrinterSettings.PrintFileName = MakeTempName(value);
+            }
         }
 
         /// <summary>
@@ -114,29 +119,38 @@ namespace Jalrono.Util.PDF
 
         private void ConvertPsToPdf(int waitMillis)
         {
-            Process process = new Process();
-            // {0} is the input PostScript and {1} the output PDF. -dBATCH and -dNOPAUSE make
-            // Ghostscript exit without prompting. -dSAFER limits its file access.
-            process.StartInfo = new ProcessStartInfo(GScriptExe,
-                string.Format("-q -dSAFER -dNOPAUSE -dBATCH -sDEVICE=pdfwrite -sOutputFile=\"{1}\" -r300 -dCompatibilityLevel=1.4 -dPDFSETTINGS=/default -c .setpdfwrite -f \"{0}\"",
-                MakeTempName(FileName),
-                FileName
-                ));
-
-            process.StartInfo.UseShellExecute = false; //do not use the operating system shell; ghostscript needs to be a direct child of this process
-            process.StartInfo.CreateNoWindow = true; // we don't want the DOS box staring up, creeping us out
-
-            process.Start();
-
-            // On timeout the exception is thrown before the delete, so the .ps file stays in
-            // place.
-            if (!process.WaitForExit(waitMillis))
+            using (Process process = new Process())
             {
-                throw new TimeoutException(string.Format("PdfPrinter timed out waiting for conversion from PS->PDF. Waited for {0} millis.", waitMillis));
-            }
+                // {0} is the input PostScript and {1} the output PDF. -dBATCH and -dNOPAUSE make
+                // Ghostscript exit without prompting. -dSAFER limits its file access.
+                process.StartInfo = new ProcessStartInfo(GScriptExe,
+                    string.Format("-q -dSAFER -dNOPAUSE -dBATCH -sDEVICE=pdfwrite -sOutputFile=\"{1}\" -r300 -dCompatibilityLevel=1.4 -dPDFSETTINGS=/default -c .setpdfwrite -f \"{0}\"",
+                    MakeTempName(FileName),
+                    FileName
+                    ));
 
-            // We need to delete the temp filename we created earlier
-            File.Delete(MakeTempName(FileName));
+                process.StartInfo.UseShellExecute = false; //do not use the operating system shell; ghostscript needs to be a direct child of this process
+                process.StartInfo.CreateNoWindow = true; // we don't want the DOS box staring up, creeping us out
+
+                process.Start();
+
+                // On timeout Ghostscript is stopped and the exception is thrown before the delete, so
+                // the .ps file stays in place.
+                if (!process.WaitForExit(waitMillis))
+                {
+                    process.Kill();
+                    throw new TimeoutException(string.Format("PdfPrinter timed out waiting for conversion from PS->PDF. Waited for {0} millis.", waitMillis));
+                }
+
+                // A failed conversion, such as an unwritable output path, keeps the .ps file too.
+                if (process.ExitCode != 0)
+                {
+                    throw new IOException(string.Format("Ghostscript could not convert {0} to {1} (exit code {2}).", MakeTempName(FileName), FileName, process.ExitCode));
+                }
+
+                // We need to delete the temp filename we created earlier
+                File.Delete(MakeTempName(FileName));
+            }
         }
 
     }
