@@ -133,6 +133,8 @@ public class CoreTests
         Assert.Throws<InvalidOperationException>(() => Ticket.OnePiece(ticket, 9));
         Assert.True(Ticket.Age(ticket) < TimeSpan.FromMinutes(1));
         Assert.False(Ticket.IsValid(ticket.Replace("user1", "user2")));
+        Assert.False(Ticket.IsValid("user1"));
+        Assert.False(Ticket.IsValid("user1.today.0123abcd"));
         Assert.Throws<ArgumentException>(() => Ticket.Generate(new string[0]));
 
         string old = Ticket.Generate(new[] { "user1" }, DateTime.Now.AddSeconds(-Ticket.ExpirationInSeconds - 60));

@@ -80,6 +80,10 @@ namespace Jalrono.Util.Security
         public static bool IsValid(string ticket)
         {
             string[] pieces = Pieces(ticket);
+            // A ticket without a numeric timestamp before its signature is not one that Generate made.
+            long created;
+            if (pieces.Length < 2 || !long.TryParse(pieces[pieces.Length - 2], out created))
+                return false;
             return !IsExpired(pieces) && IsValidSignature(pieces);
         }
         
