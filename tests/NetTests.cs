@@ -142,6 +142,12 @@ public class NetTests
                 Application.DoEvents();
                 Thread.Sleep(100);
             }
+
+            // A control with no window any more, such as a closed form, cannot show it.
+            control.Dispose();
+            DateTime closed = DateTime.Now.AddMilliseconds(-1);
+            RemoteVersionCheck.DoVersionCheck(control);
+            Assert.True(TestLog.Has(closed, "The new version could not be shown", 10000));
         }
         finally
         {

@@ -70,7 +70,16 @@ namespace Jalrono.Util.VersionCheck
                 }
                 else
                 {
-                    m_boundControl.Invoke(new ShowNotificationDelegate(ShowNotifcationDialog), major, minor, build);
+                    // A control with no window, such as a form that was closed before the check
+                    // finished, cannot be invoked; this thread must not die of it.
+                    try
+                    {
+                        m_boundControl.Invoke(new ShowNotificationDelegate(ShowNotifcationDialog), major, minor, build);
+                    }
+                    catch (InvalidOperationException ex)
+                    {
+                        CRxErrorLogger.Warn("The new version could not be shown: {0}", ex.Message);
+                    }
                 }
             }
         }
