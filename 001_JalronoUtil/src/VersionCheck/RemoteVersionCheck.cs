@@ -127,6 +127,11 @@ namespace Jalrono.Util.VersionCheck
             {
                 CRxErrorLogger.Error("Internet version check failed: {0} - {1}", ex.Message, ex.StackTrace);
             }
+            finally
+            {
+                File.Delete(path);
+                web.Dispose();
+            }
         }        
     }
 }
