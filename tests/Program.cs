@@ -17,6 +17,8 @@ public static class Program
 
         Common.CheckForRunningInstance();
         Common.CheckForRunningInstance();
+        // Never asked to discover, a discovery client must not keep the program from exiting.
+        new Jalrono.Util.Net.RemoteDiscoveryClient();
         Console.WriteLine("Went on: " + Jalrono.Util.Path.CommonApplicationData);
 
         if (args.Length > 0)

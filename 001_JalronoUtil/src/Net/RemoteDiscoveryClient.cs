@@ -28,8 +28,9 @@ namespace Jalrono.Util.Net
 			// Synchronized because the listener thread adds servers while callers read Servers.
 			m_servers = ArrayList.Synchronized(m_servers);
 			// The listener thread starts here, ahead of any broadcast, so replies sent to port
-			// 1414 have a receiver.
-			m_listenerThread = new Thread(ListenerThreadProc);
+			// 1414 have a receiver. It runs in the background, so a client whose discovery never
+			// timed out does not keep the process from exiting.
+			m_listenerThread = new Thread(ListenerThreadProc) { IsBackground = true };
 			m_listenerThread.Start();
 		}
 
