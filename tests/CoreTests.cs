@@ -160,6 +160,8 @@ public class CoreTests
         Assert.Contains(typeof(Xunit.Abstractions.ITest), interfaces.Cast<Type>());
 
         Assert.False(new AssemblyExtractor().OpenAssembly(Path.Combine(Path.GetTempPath(), "missing.dll")));
+        Assert.False(extractor.OpenAssembly(Path.Combine(Path.GetTempPath(), "missing.dll")));
+        Assert.Equal(interfaces.Count, extractor.EnumerateInterfaces(interfaces));
     }
 
     [Fact]

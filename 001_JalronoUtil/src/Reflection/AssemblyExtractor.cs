@@ -30,6 +30,8 @@ namespace Jalrono.Util.Reflection
 			catch (Exception e)
 			{
 				CRxErrorLogger.Error(e.Message);
+				// The assembly opened before this one is no longer the one asked for.
+				_isOpen = false;
 			}
 
 			return _isOpen;
