@@ -81,7 +81,11 @@ namespace Jalrono.Util.Reflection
 				{
 					if (eType.IsInterface)
 					{
-						CRxErrorLogger.Info("AssemblyExtractor::Extract interface {0}", eType.FullName);
+						if (_shouldLog)
+						{
+							CRxErrorLogger.Info("AssemblyExtractor::Extract interface {0}", eType.FullName);
+						}
+
 						alIfaces.Add(eType);
 					}
 				}
