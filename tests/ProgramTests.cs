@@ -42,7 +42,8 @@ public class ProgramTests
 
     /// <summary>
     /// Runs the instance check, which is on without the test's settings, on a thread that then
-    /// ends, collects the garbage, and records whether the guard is still held.
+    /// ends, so that no stack still holds the guard; collects the garbage; and records whether
+    /// the guard is still held.
     /// </summary>
     private static void CheckThenCollect()
     {
