@@ -90,7 +90,6 @@ namespace Jalrono.Util.PDF
             
             _printDocument.PrinterSettings.PrinterName = printerName;
             _printDocument.PrinterSettings.PrintToFile = true;
-            _printDocument.PrinterSettings.PrintFileName = MakeTempName(fileName);
 
             _printDocument.DefaultPageSettings.Margins.Left = 0;
             _printDocument.DefaultPageSettings.Margins.Right = 0;
