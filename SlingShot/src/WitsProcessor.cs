@@ -7,11 +7,11 @@ namespace SlingShot
 
         private static double r2d(double a)
         {
-            return 57.29577951308232 * a;
+            return (180 / System.Math.PI) * a;
         }
         private static double d2r(double a)
         {
-            return 0.017453292519943295 * a;
+            return (System.Math.PI / 180) * a;
         }
 
         /// <summary>
@@ -20,17 +20,16 @@ namespace SlingShot
         /// </summary>
         public static double UnsignedAngle(double angle)
         {
-            double _angle = angle;
-            if (_angle < 0)
+            if (angle < 0)
             {
-                _angle += 360;
+                angle += 360;
             }
-            else if (_angle >= 360)
+            else if (angle >= 360)
             {
-                _angle -= 360;
+                angle -= 360;
             }
 
-            return _angle;
+            return angle;
         }
 
 
@@ -40,14 +39,14 @@ namespace SlingShot
         /// </summary>
         public static void Calculate(CRxSurveyData prevSvy, CRxSurveyData currSvy, bool bUseMetric)
         {
-            double dMin = 0.0, dMax = 0.0,
+            double dogleg = 0.0,
 			       Inc1 = 0.0, Inc2 = 0.0, Az1 = 0.0, Az2 = 0.0,
-			       MD1 = 0.0, MD2 = 0.0, TVD1 = 0.0, TVD2 = 0.0,
-			       NS1 = 0.0, NS2 = 0.0,
-			       EW1 = 0.0, EW2 = 0.0,
+			       MD1 = 0.0, MD2 = 0.0, TVD1 = 0.0,
+			       NS1 = 0.0,
+			       EW1 = 0.0,
 			       NewTVD = 0.0, NewNS= 0.0, NewEW = 0.0,
 			       NewAz = 0.0, NewCDis = 0.0, NewVS = 0.0, NewDLS = 0.0,
-			       PlaneDirection = 0.0, vRatio= 0.0, tpdl = 0.0;
+			       PlaneDirection = 0.0, vRatio= 0.0, courseLength = 0.0;
 	        double dLenFactor= 30.0;
 
 	        //Get current and previous Azms/Incs/MDs and the plane direction from the current x-section
@@ -61,13 +60,12 @@ namespace SlingShot
 	        TVD1 = prevSvy.TVD;
 	        NS1 = prevSvy.NS;
 	        EW1 = prevSvy.EW;
-	        dMin = prevSvy.Cdis;
 
 	        //Calculate MD, DL, new TVD, NS, and EW
-	        tpdl = MD2 - MD1;
+	        courseLength = MD2 - MD1;
 	        // Dogleg angle in radians between the two survey directions. Rounding can push the cosine
 	        // of two equal directions just above 1, where Acos gives NaN, so it is held at 1.
-	        dMax = System.Math.Acos(System.Math.Min(1.0, System.Math.Cos(Inc1) * System.Math.Cos(Inc2) + System.Math.Sin(Inc1) * System.Math.Sin(Inc2) * System.Math.Cos(Az2 - Az1)));
+	        dogleg = System.Math.Acos(System.Math.Min(1.0, System.Math.Cos(Inc1) * System.Math.Cos(Inc2) + System.Math.Sin(Inc1) * System.Math.Sin(Inc2) * System.Math.Cos(Az2 - Az1)));
             
 	        // Dogleg severity is per 30 m in metric and per 100 ft otherwise. For example, 0.05
 	        // rad over 15 m gives 0.1 rad per 30 m, stored as about 5.73 degrees.
@@ -77,21 +75,21 @@ namespace SlingShot
                 dLenFactor = 100.0;
 
             //Calculate MD, DL, new TVD, NS, and EW
-            if (tpdl != 0)
-                NewDLS = dMax * dLenFactor / tpdl;
+            if (courseLength != 0)
+                NewDLS = dogleg * dLenFactor / courseLength;
 	        else
 		        NewDLS = 0;
 
             // Minimum curvature ratio. Its limit at zero dogleg is 1, which also avoids dividing
             // by zero. For example, a dogleg of 0.1 rad gives about 1.00083.
-            if (dMax !=0)
-                vRatio = 2 / dMax * System.Math.Tan(dMax / 2);
+            if (dogleg !=0)
+                vRatio = 2 / dogleg * System.Math.Tan(dogleg / 2);
             else
                 vRatio = 1;
 
-	        NewTVD = TVD1 + (tpdl / 2 * (System.Math.Cos(Inc1) + System.Math.Cos(Inc2))) * vRatio;
-	        NewNS = NS1 + (tpdl / 2 * (System.Math.Sin(Inc1) * System.Math.Cos(Az1) + System.Math.Sin(Inc2) * System.Math.Cos(Az2))) * vRatio;
-	        NewEW = EW1 + (tpdl / 2 * (System.Math.Sin(Inc1) * System.Math.Sin(Az1) + System.Math.Sin(Inc2) * System.Math.Sin(Az2))) * vRatio;
+	        NewTVD = TVD1 + (courseLength / 2 * (System.Math.Cos(Inc1) + System.Math.Cos(Inc2))) * vRatio;
+	        NewNS = NS1 + (courseLength / 2 * (System.Math.Sin(Inc1) * System.Math.Cos(Az1) + System.Math.Sin(Inc2) * System.Math.Cos(Az2))) * vRatio;
+	        NewEW = EW1 + (courseLength / 2 * (System.Math.Sin(Inc1) * System.Math.Sin(Az1) + System.Math.Sin(Inc2) * System.Math.Sin(Az2))) * vRatio;
 
 	        //Calculate Closure Direction and Distance
 	        if (NewNS != 0)
@@ -129,18 +127,18 @@ namespace SlingShot
 
             // Uses the stored inclinations in degrees. For example, 10 to 13 degrees over 30 ft
             // gives 10 degrees per 100 ft. A zero-length course gives 0.
-            currSvy.BuildRate = tpdl != 0
+            currSvy.BuildRate = courseLength != 0
                                 ? (currSvy.inc - prevSvy.inc) 
-                                * (bUseMetric == true ? 30 : 100)
-                                / tpdl
+                                * dLenFactor
+                                / courseLength
                                 : 0;
 
             // The azimuth change is taken the short way round, in [-180, 180): 359 to 1 degrees
             // turns 2 degrees, not -358.
-            currSvy.TurnRate = tpdl != 0
+            currSvy.TurnRate = courseLength != 0
                                 ? (UnsignedAngle(currSvy.azm - prevSvy.azm + 180) - 180)
-                                * (bUseMetric == true ? 30 : 100)
-                                / tpdl
+                                * dLenFactor
+                                / courseLength
                                 : 0;
         }
 
