@@ -538,20 +538,20 @@ namespace Jalrono.Util
             if (vector == null)
                 return null;
 
-            var normal1 = vector.Value.GetNormalized();
+            var horizontal = vector.Value.GetNormalized();
 
-            normal1.Z = 0.0;
+            horizontal.Z = 0.0;
 
             // When the horizontal part is nearly zero, the vector is vertical and has no azimuth.
-            if (System.Math.Round(normal1.LengthSquared, 10) == 0.0)
+            if (System.Math.Round(horizontal.LengthSquared, 10) == 0.0)
                 return null;
 
-            var angle = Vector3D.AngleBetween(North, normal1);
+            var angle = Vector3D.AngleBetween(North, horizontal);
 
             // The angle from North only spans 0–180. When the vector points within 90° of West,
             // the angle is mirrored to make azimuth clockwise. For example, West gives 270 and
             // north-west gives 315.
-            return Vector3D.AngleBetween(West, normal1) < 90.0 ? 360.0 - angle : angle;
+            return Vector3D.AngleBetween(West, horizontal) < 90.0 ? 360.0 - angle : angle;
         }
 
         #endregion

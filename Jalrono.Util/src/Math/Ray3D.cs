@@ -25,13 +25,8 @@ namespace Jalrono.Util.Math
         /// <returns>the point of intersection.</returns>
         public Point3D? PlaneIntersection(Point3D position, Vector3D normal)
         {
-            var normal1 = normal;
-            var position1 = position; 
-            var direction1 = Direction; 
-            var origin1 = Origin;
-
-            var denom = Vector3D.DotProduct(direction1, normal1);
-            var dot = Vector3D.DotProduct(position1 - origin1, normal1);
+            var denom = Vector3D.DotProduct(Direction, normal);
+            var dot = Vector3D.DotProduct(position - Origin, normal);
 
             // double.Epsilon is the smallest positive double, so only an exactly parallel ray
             // takes this branch. If the origin also lies in the plane, the plane's position is
@@ -50,7 +45,7 @@ namespace Jalrono.Util.Math
             // returned. For example, origin (0,0,5) with direction (0,0,-1) meets z = 0 at factor
             // 5.
             var factor = dot/denom;
-            var point = origin1 + (factor * direction1);
+            var point = Origin + (factor * Direction);
 
             return point;
         }
