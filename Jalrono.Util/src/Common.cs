@@ -118,13 +118,12 @@ namespace Jalrono.Util {
                 bool ret;
                 // The Global\ prefix makes the name visible across sessions. ret is true only when
                 // this call created the semaphore, so a second copy sees false.
-                Semaphore s = new Semaphore(
+                // Held for the process's life so the garbage collector never releases the 'Semaphore'
+                m_instanceSemaphore = new Semaphore(
                     1,
                     1,
                     String.Format("Global\\{0}SingleInstance", appName),
                     out ret);
-
-                m_instanceSemaphore = s; // Held for the process's life so the garbage collector never releases the 'Semaphore'
 
                 if (!ret) {
                     MessageBox.Show(
