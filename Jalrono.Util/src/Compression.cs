@@ -83,13 +83,13 @@ namespace Jalrono.Util {
         /// <param name="compressionLevel">The level of compression to use for the file.</param>
         public static void ZipFile(string inputFileSpecifier, string outputFilePath, int compressionLevel) {
 
-            // 'theParameter' is the directory containing the files to compress
+            // 'inputDirectory' is the directory containing the files to compress
             // 'inputFileFilter' is set to something like "*.txt" or "*.lvproj"
             // A specifier with no folder part, such as "*.txt", has an empty directory name and
             // means the current directory.
-            string theParameter = System.IO.Path.GetDirectoryName(inputFileSpecifier);
-            if (theParameter == string.Empty) {
-                theParameter = ".";
+            string inputDirectory = System.IO.Path.GetDirectoryName(inputFileSpecifier);
+            if (inputDirectory == string.Empty) {
+                inputDirectory = ".";
             }
             string inputFileFilter = System.IO.Path.GetFileName(inputFileSpecifier);
 
@@ -100,7 +100,7 @@ namespace Jalrono.Util {
             // Wildcards take effect only in the file-name part. GetFiles searches that one folder,
             // not subfolders. When nothing matches the array is empty and no zip is created.
             if (inputFileSpecifier.Contains("?") || inputFileSpecifier.Contains("*")) {
-                filenames = Directory.GetFiles(theParameter, inputFileFilter);
+                filenames = Directory.GetFiles(inputDirectory, inputFileFilter);
             }
             else {
                 filenames = new[] {inputFileSpecifier};

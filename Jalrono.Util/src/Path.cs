@@ -216,14 +216,14 @@ namespace Jalrono.Util
             }
         }
         
-        private static void OnApplicationPathChanged(string obj)
+        private static void OnApplicationPathChanged(string path)
         {
             // Copied to a local so an unsubscribe between the check and the call cannot leave a
             // null delegate.
             Action<string> ev = ApplicationPathChanged;
             if (ev != null)
             {
-                ev(obj);
+                ev(path);
             }
         }
 

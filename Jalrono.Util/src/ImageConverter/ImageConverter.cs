@@ -29,12 +29,12 @@ namespace Jalrono.Util.ImageConverter
         public static void Convert(string sourceFile, ImageFormat sourceType, string destFile, ImageFormat destType,
                                    int dpi)
         {
-            string gs_path_ = GetGsInstallPath();
+            string gsPath = GetGsInstallPath();
 
             CRxErrorLogger.Debug("Beginning export process - input: {0} output: {1} dpi: {2}", sourceFile, destFile, dpi);
 
             // Export file from PDF                
-            if (File.Exists(gs_path_))
+            if (File.Exists(gsPath))
             {
                 string strDevice = GetOutputDevice(destType);
                 CRxErrorLogger.Debug("Choosing device type '{0}' for output file '{1}'.",strDevice, destFile);
@@ -55,7 +55,7 @@ namespace Jalrono.Util.ImageConverter
                                                  {
                                                      Arguments = strArgs,
                                                      CreateNoWindow = true,
-                                                     FileName = gs_path_,
+                                                     FileName = gsPath,
                                                      WindowStyle = ProcessWindowStyle.Hidden
                                                  };
 
@@ -70,7 +70,7 @@ namespace Jalrono.Util.ImageConverter
             }
             else
             {
-                string strErrMsg = string.Format("GhostScript was not found in the location: {0}", gs_path_);
+                string strErrMsg = string.Format("GhostScript was not found in the location: {0}", gsPath);
                 CRxErrorLogger.Error(strErrMsg);
                 throw new GsNotFoundException(strErrMsg);
             }
