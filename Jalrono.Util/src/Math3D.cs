@@ -186,9 +186,9 @@ namespace Jalrono.Util
         {
             // Points are sorted by their directional angle from points[0] around the normal,
             // largest first. points[0] has angle 0, so it sorts last.
-            var angles = points.OrderByDescending(p => DirectionalAngleBetween(center, points[0], p, normal));
+            var ordered = points.OrderByDescending(p => DirectionalAngleBetween(center, points[0], p, normal));
 
-            var point3DCollection = new Point3DCollection(angles);
+            var point3DCollection = new Point3DCollection(ordered);
 
             return point3DCollection;
         }
@@ -196,9 +196,9 @@ namespace Jalrono.Util
         public static Point3DCollection OrderPointsAlongVector(this Point3DCollection points, Point3D center, Vector3D normal)
         {
             // Points are sorted by their projection onto the normal, farthest along it first.
-            var angles = points.OrderByDescending(p => (p - center).Dot(normal));
+            var ordered = points.OrderByDescending(p => (p - center).Dot(normal));
 
-            var point3DCollection = new Point3DCollection(angles);
+            var point3DCollection = new Point3DCollection(ordered);
 
             return point3DCollection;
         }
